@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+using Sunny.UI;
+
+namespace Obsalin
+{
+    public partial class FrmIndonetworkCoIdSetting : Sunny.UI.UIEditForm
+    {
+    }
+}
