@@ -3,7 +3,6 @@
  * template form the host shows, and forwards Start, Stop and ResetCount to the working form.
  */
 using System.Threading.Tasks;
-using WebView2.DevTools.Dom;
 
 namespace Obsalin;
 

@@ -3,6 +3,10 @@ using System.Collections.Generic;
 
 namespace Obsalin
 {
+    /// <summary>
+    /// Holds the state of one collection run; every list starts empty and every counter at zero, so
+    /// a new session never carries data from an earlier run.
+    /// </summary>
     public class AppSession
     {
         [System.Diagnostics.DebuggerBrowsable(
@@ -165,10 +169,13 @@ namespace Obsalin
             Name = name;
             LastProcess = "";
             SearchKeyword = "";
-            Category = global::Module1.SERT("", 1366548343);
+            // The starting category comes from a runtime-decoded string rather than a literal, so
+            // read it from the session instead of repeating the value elsewhere.
+            Category = global::Module1.XorString("뷫뷜뷐", 568573353);
             TargetLimit = 10;
             IsDebug = false;
             IsLoadImage = false;
+            // Paging and scroll counting both start at 1, not 0.
             Page = 1;
             ScrollKe = 1;
             IsProcessing = false;
@@ -182,9 +189,14 @@ namespace Obsalin
             JmlInsert = 0;
             JmlUpdate = 0;
             JmlIgnored = 0;
+            // Times are kept in UTC; convert before showing them.
             LastUpdate = DateTime.UtcNow;
         }
 
+        /// <summary>
+        /// Stores the given lists as they are, not copies, so later changes made through either
+        /// reference show in both. Nulls are stored too.
+        /// </summary>
         public void SetData(List<Lead> results, List<Log> logs)
         {
             Results = results;

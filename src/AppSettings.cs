@@ -16,8 +16,8 @@ namespace Obsalin
         public string FilterUrls { get; set; }
         public AppSettings()
         {
-            PhoneFormat = global::Module1.SERT("㊨㊐㊑㊔㊑㊈㊈㊑㊖㊝㊋㋘㋐㋓㋎㋋㋑", 2142581496);
-            FilterPhoneInitial = global::Module1.SERT("", 1323517216);
+            PhoneFormat = global::Module1.XorString("㊨㊐㊑㊔㊑㊈㊈㊑㊖㊝㊋㋘㋐㋓㋎㋋㋑", 2142581496);
+            FilterPhoneInitial = global::Module1.XorString("", 1323517216);
             Username = "";
             Password = "";
             IsSaveOnlyHasPhone = false;
@@ -27,7 +27,7 @@ namespace Obsalin
             IntervalNextPageMax = 5;
             IntervalDetailMin = 1;
             IntervalDetailMax = 5;
-            FilterUrls = global::Module1.SERT("", 830425228);
+            FilterUrls = global::Module1.XorString("", 830425228);
         }
     }
 }

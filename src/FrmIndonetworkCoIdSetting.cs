@@ -9,7 +9,6 @@ using Obsalin;
 
 using Sunny.UI;
 using static Extensions;
-using Serenity.Services;
 
 namespace Obsalin
 {

@@ -1,10 +1,6 @@
 using Microsoft.Win32;
 using Microsoft.Web.WebView2.Core;
 using Obsalin.Shared;
-using Obsalin.Shared.Entities;
-using Serenity;
-using Serenity.Data;
-using Serenity.Services;
 using Sunny.UI;
 using System;
 using System.ComponentModel;
@@ -14,7 +10,6 @@ using Newtonsoft.Json.Linq;
 using AngleSharp.Dom;
 using System.Timers;
 using System.Net.Mail;
-using Mapster;
 
 namespace Obsalin
 {
@@ -27,7 +22,7 @@ namespace Obsalin
         private void AssignControled()
         {
             BtnContinue.Visible = false;
-            if (Session.LastProcess == Module1.SERT("꜓ꜱ꜠꜐ꜱ꜠ꜵꜽꜸ", 1469294420))
+            if (Session.LastProcess == Module1.XorString("꜓ꜱ꜠꜐ꜱ꜠ꜵꜽꜸ", 1469294420))
             {
                 Category.Enabled = false;
                 LimitResults.Enabled = false;
@@ -65,7 +60,7 @@ namespace Obsalin
             {
                 // StringSplitOptions.None keeps empty entries, so consecutive separators yield
                 // empty filter strings.
-                var filter_urls = Session.Cfg.FilterUrls.Split(Module1.SERT("ఀ", 1342966908), StringSplitOptions.None);
+                var filter_urls = Session.Cfg.FilterUrls.Split(Module1.XorString("ఀ", 1342966908), StringSplitOptions.None);
                 Browser.InitFilterUrl(filter_urls, Microsoft.Web.WebView2.Core.CoreWebView2WebResourceContext.All);        
             }
         }           

@@ -1,7 +1,0 @@
-namespace Obsalin
-{
-    public class IndonetworkUser
-    {
-        public IndonetworkUserData data { get; set; }
-    }
-}
