@@ -117,11 +117,11 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("  >> {0} ", l, ex.Message), "흶흑흙흐");
+                App.Debug(string.Format("  >> {0} {1}", l, ex.Message), "흶흑흙흐");
             }
         }
 

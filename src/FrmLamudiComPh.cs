@@ -246,7 +246,7 @@ public partial class FrmLamudiComPh : FrmWithCallBack
             step = 5;
             timerSaveSetting.Enabled = true;
             timerSaveToDb.Enabled = true;
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
             SaveSession(false);
             step = 6;
             await Browser.InitDriver("");
@@ -256,6 +256,7 @@ public partial class FrmLamudiComPh : FrmWithCallBack
         catch (Exception ex)
         {
             AddLog(string.Format(global::Module1.XorString("", 8634825), step, ex.Message), global::Module1.XorString("ﴆﴱﴱﴬﴱ", 1820065091), true);
+            GetRawData();
         }
     }
 }

@@ -83,7 +83,7 @@ namespace Obsalin
             BtnExportToExcel.Visible = Result.Datas.Count > 0;
             timerSaveSetting.Enabled = false;
             timerSaveToDb.Enabled = false;
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
             // LastUpdate is set first so the saved session carries the finish time.
             SaveSession(false);
         }

@@ -149,6 +149,9 @@ public class PluginTests : IDisposable
         Assert.True(F<UITextBox>(frm, "Category").Enabled);
         Assert.Equal(CT.Current.Start, F<Button>(frm, "BtnProses").Text);
         Assert.False(F<System.Windows.Forms.Timer>(frm, "timerSaveSetting").Enabled);
+        F<UITextBox>(frm, "LimitResults").Text = "abc";
+        Click(frm, "BtnProses");
+        Assert.True(F<Button>(frm, "BtnProses").Enabled);
     }
 
     [Fact]
