@@ -116,7 +116,7 @@ public partial class FrmLamudiComPh : FrmWithCallBack
             }
         }
         Session.LastProcess = "";
-        GetRawData();
+        StopProcessing();
     }
 
     private void FillLists()
@@ -133,7 +133,7 @@ public partial class FrmLamudiComPh : FrmWithCallBack
 
     private void BtnProses_Click(object sender, EventArgs e)
     {
-        if (Session.IsProcessing) GetRawData();
+        if (Session.IsProcessing) StopProcessing();
         else StartProcessing();
     }
 
@@ -256,7 +256,7 @@ public partial class FrmLamudiComPh : FrmWithCallBack
         catch (Exception ex)
         {
             AddLog(string.Format(global::Module1.XorString("", 8634825), step, ex.Message), global::Module1.XorString("ﴆﴱﴱﴬﴱ", 1820065091), true);
-            GetRawData();
+            StopProcessing();
         }
     }
 }

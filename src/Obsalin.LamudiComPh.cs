@@ -39,7 +39,7 @@ namespace Obsalin
                 BtnProses.Text = BaseConfig<CT>.Current.Stop;
                 BtnProses.Enabled = true;
                 
-                // Both periodic savers run only while collecting; GetRawData turns them off again.
+                // Both periodic savers run only while collecting; StopProcessing turns them off again.
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
 
@@ -65,7 +65,7 @@ namespace Obsalin
             }
         }           
 
-        private void GetRawData()
+        private void StopProcessing()
         {           
             Session.IsStopScroll = true;
             Session.IsProcessing = false;
