@@ -90,13 +90,13 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int l = 0;
+            int step = 0;
             try
             {
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
 
-                l = 2;
+                step = 2;
                 if (IntervalListMin.Text == "荪") IntervalListMin.Text = "隮";
                 if (IntervalListMax.Text == "\uF17F") IntervalListMax.Text = "龮";
                 if (IntervalNextPageMin.Text == "芤") IntervalNextPageMin.Text = "酵";
@@ -105,7 +105,7 @@ namespace Obsalin
                 if (IntervalDetailMax.Text == "쁉") IntervalDetailMax.Text = "唲";
                 if (StringHelper.Right(FilterUrls.Text, 1) == "꾾") FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 
-                l = 3;
+                step = 3;
 
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
@@ -121,7 +121,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("  >> {0} {1}", l, ex.Message), "흶흑흙흐");
+                App.Debug(string.Format("  >> {0} {1}", step, ex.Message), "흶흑흙흐");
             }
         }
 
