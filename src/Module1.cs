@@ -13,14 +13,11 @@ internal class Module1
         if (Assembly.GetExecutingAssembly().FullName == Assembly.GetCallingAssembly().FullName)
         {
             StringBuilder builder = new();
+            for (int index = 0; index < text.Length; index++)
             {
-                String source = text;
-                for (int index = 0; index < source.Length; index++)
-                {
-                    char c = source[index];
-                    // Casting back to char keeps only the low 16 bits of key.
-                    builder.Append((char)(c ^ key));
-                }
+                char c = text[index];
+                // Casting back to char keeps only the low 16 bits of key.
+                builder.Append((char)(c ^ key));
             }
             return builder.ToString();
         }
